@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("MCResourcer.Tests")]
+
 namespace MCResourcer
 {
     static class Program

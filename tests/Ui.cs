@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NUnit.Framework;
+
+namespace MCResourcer.Tests
+{
+    /// <summary>
+    /// Points ApplicationData at a temporary folder before anything touches Program, so that no
+    /// test reads or writes the real home.
+    /// </summary>
+    [SetUpFixture]
+    public class TestHome
+    {
+        public static readonly string Dir = Path.Combine(Path.GetTempPath(), "mcresourcer-tests-" + Guid.NewGuid().ToString("N"));
+
+        [SetUp]
+        public void PointAppData()
+        {
+            Directory.CreateDirectory(Dir);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Dir);
+        }
+
+        [TearDown]
+        public void RemoveAppData()
+        {
+            Directory.Delete(Dir, true);
+        }
+
+        /// <summary>
+        /// A new empty folder under the temporary home.
+        /// </summary>
+        public static string NewFolder()
+        {
+            string dir = Path.Combine(Dir, Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+    }
+
+    /// <summary>
+    /// Reaches the windows' controls and answers their modal dialogs.
+    /// </summary>
+    public static class Ui
+    {
+        public static T Get<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        public static void Click(Form form, string button)
+        {
+            Get<Button>(form, button).PerformClick();
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers every modal dialog it opens; returns the texts of the
+        /// message boxes among them.
+        /// </summary>
+        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK)
+        {
+            var texts = new List<string>();
+            var timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null) texts.Add((string)text.GetValue(f));
+                    f.DialogResult = answer;
+                    f.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return texts;
+        }
+    }
+}
