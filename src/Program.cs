@@ -27,42 +27,31 @@ namespace MCResourcer
         public static string GetMinecraftLatestVersion()
         {
             string p = "0.0";
-            string[] list = p.Split('.');
+            int[] list = { 0, 0 };
             List<string> vs = new List<string>(Directory.GetDirectories(DEF_ROOT + "\\versions"));
             foreach (string v in vs)
             {
-                string n = v.Split('\\').Last();
-                string[] versions = n.Split('.');
-                bool f = true;
-                // Components are compared left to right, and the scan stops at the first one
-                // larger than the current pick. From "0.0", "1.20" is taken at once because 0 < 1.
-                for (int i = 0; i < list.Length; i++)
+                string n = Path.GetFileName(v);
+                int[] versions;
+                try
                 {
-                    // A name that runs out of components, or has a non-numeric one, before that
-                    // point is rejected. "1" fails against "0.0" because it has only one part.
-                    if (!(i + 1 < versions.Length))
-                    {
-                        f = false;
-                        break;
-                    }
-                    try
-                    {
-                        if (int.Parse(list[i]) < int.Parse(versions[i]))
-                        {
-                            break;
-                        }
-                    }
-                    catch (FormatException)
-                    {
-                        f = false;
-                        break;
-                    }
+                    versions = n.Split('.').Select(int.Parse).ToArray();
                 }
-                if (f)
+                catch (FormatException)
+                {
+                    // A name with a part that is not a number, such as "1.20-pre1", is passed over.
+                    continue;
+                }
+                // Parts are compared left to right as numbers and the first that differs decides;
+                // with all shared parts equal the longer name is later, so "1.20.1" beats "1.20".
+                int c = 0;
+                for (int i = 0; c == 0 && i < Math.Min(list.Length, versions.Length); i++)
+                {
+                    c = versions[i].CompareTo(list[i]);
+                }
+                if (c > 0 || (c == 0 && versions.Length > list.Length))
                 {
                     p = n;
-                    // Later names are measured against this one's components, so its length sets
-                    // how many parts the next name needs.
                     list = versions;
                 }
             }
@@ -98,16 +87,16 @@ namespace MCResourcer
                     }
                     else if (open)
                     {
-                        if (File.Exists(DEF_ROOT))
+                        if (File.Exists(ROOT))
                         {
                             MessageBox.Show("The minecraft root file have to be a DIRECTORY.", "LOADING ERROR");
                             return;
                         }
                         else
                         {
-                            if (!Directory.Exists(DEF_ROOT))
+                            if (!Directory.Exists(ROOT))
                             {
-                                MessageBox.Show("The minecraft root file is NOT exists.\n(PATH: " + DEF_ROOT + ")", "LOADING ERROR");
+                                MessageBox.Show("The minecraft root file is NOT exists.\n(PATH: " + ROOT + ")", "LOADING ERROR");
                                 return;
                             }
                             open = false;

@@ -1,6 +1,7 @@
 namespace MCResourcer
 {
     using System;
+    using System.IO;
     using System.Windows.Forms;
 
     [System.ComponentModel.DesignerCategory("Code")]
@@ -31,6 +32,15 @@ namespace MCResourcer
             InitializeComponent();
             // Uses ROOT as it stands when the form is built.
             PackPath.Text = Program.ROOT + "\\resourcepacks\\Example Pack";
+            MinecraftRootDir.Text = Program.ROOT;
+            try
+            {
+                MinecraftVer.Text = Program.GetMinecraftLatestVersion();
+            }
+            catch (DirectoryNotFoundException)
+            {
+                // No versions folder: the version box stays empty.
+            }
         }
 
         protected override void Dispose(bool disposing)

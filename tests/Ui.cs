@@ -57,10 +57,10 @@ namespace MCResourcer.Tests
         }
 
         /// <summary>
-        /// Runs action while a timer answers every modal dialog it opens; returns the texts of the
-        /// message boxes among them.
+        /// Runs action while a timer answers every modal dialog it opens, after running during
+        /// inside it; returns the texts of the message boxes among them.
         /// </summary>
-        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK)
+        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK, Action during = null)
         {
             var texts = new List<string>();
             var timer = new Timer();
@@ -71,6 +71,7 @@ namespace MCResourcer.Tests
                 {
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (text != null) texts.Add((string)text.GetValue(f));
+                    if (during != null) during();
                     f.DialogResult = answer;
                     f.Close();
                 }
