@@ -40,8 +40,7 @@ namespace MCResourcer
             this.Path.Text = "/";
 
             var list = new ImageList();
-            // Index 0 is the directory icon and 1 the file icon; the ".." nodes use index 3,
-            // beyond the three images loaded here.
+            // Index 0 is the directory icon, 1 the file icon and 2 the back icon of the ".." nodes.
             list.Images.Add(Image.FromFile("directory.png"));
             list.Images.Add(Image.FromFile("file.png"));
             list.Images.Add(Image.FromFile("back.png"));

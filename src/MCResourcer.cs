@@ -64,7 +64,7 @@ namespace MCResourcer
 
                 #region DefaultFile
                 DefaultFile.Nodes.Clear();
-                DefaultFile.Nodes.Add("..", "..", 3, 3);
+                DefaultFile.Nodes.Add("..", "..", 2, 2);
 
                 if (dataReady)
                 {
@@ -76,9 +76,9 @@ namespace MCResourcer
                         string[] dirs = Directory.GetDirectories(DIR);
                         // The node key is the full path, used later for the existence checks and
                         // opening; the text is the last segment.
-                        for (int i = 0; i < dirs.Length; i++) DefaultFile.Nodes.Add(dirs[i], dirs[i].Split('\\').Last(), 0, 0);
+                        for (int i = 0; i < dirs.Length; i++) DefaultFile.Nodes.Add(dirs[i], System.IO.Path.GetFileName(dirs[i]), 0, 0);
                         string[] files = Directory.GetFiles(DIR);
-                        for (int i = 0; i < files.Length; i++) DefaultFile.Nodes.Add(files[i], files[i].Split('\\').Last(), 1, 1);
+                        for (int i = 0; i < files.Length; i++) DefaultFile.Nodes.Add(files[i], System.IO.Path.GetFileName(files[i]), 1, 1);
                         DefaultFile.ExpandAll();
                     }
                 }
@@ -86,7 +86,7 @@ namespace MCResourcer
 
                 #region PackFile
                 PackFile.Nodes.Clear();
-                PackFile.Nodes.Add("..", "..", 3, 3);
+                PackFile.Nodes.Add("..", "..", 2, 2);
 
                 // Text is joined directly because Path begins with "/", e.g. "C:/p/pack" +
                 // "/assets".
@@ -108,9 +108,9 @@ namespace MCResourcer
 
                 {
                     string[] dirs = Directory.GetDirectories(DIR2);
-                    for (int i = 0; i < dirs.Length; i++) PackFile.Nodes.Add(dirs[i], dirs[i].Split('\\').Last(), 0, 0);
+                    for (int i = 0; i < dirs.Length; i++) PackFile.Nodes.Add(dirs[i], System.IO.Path.GetFileName(dirs[i]), 0, 0);
                     string[] files = Directory.GetFiles(DIR2);
-                    for (int i = 0; i < files.Length; i++) PackFile.Nodes.Add(files[i], files[i].Split('\\').Last(), 1, 1);
+                    for (int i = 0; i < files.Length; i++) PackFile.Nodes.Add(files[i], System.IO.Path.GetFileName(files[i]), 1, 1);
                     PackFile.ExpandAll();
                 }
                 #endregion
@@ -120,17 +120,18 @@ namespace MCResourcer
         private void PackFile_DragDrop(object sender, DragEventArgs ev)
         {
             MessageBox.Show(string.Join(",", ev.Data.GetFormats()));
-            // Only the first dropped item is copied.
-            string path = ((string[])ev.Data.GetData("FileDrop", true))[0];
-            try
+            foreach (string path in (string[])ev.Data.GetData("FileDrop", true))
             {
-                // File.Copy does not overwrite, so a file that already exists throws an
-                // IOException, which is not caught here.
-                File.Copy(path, this.PackPath.Text + this.Path.Text + "\\" + path.Replace("/", "\\").Split('\\').Last().Replace("/", "\\"));
-            }
-            catch (UnauthorizedAccessException e)
-            {
-                MessageBox.Show(e.GetBaseException().Message, "ERROR");
+                try
+                {
+                    // File.Copy does not overwrite, so a file that already exists throws an
+                    // IOException, shown as an error like the others.
+                    File.Copy(path, this.PackPath.Text + this.Path.Text + "\\" + path.Replace("/", "\\").Split('\\').Last().Replace("/", "\\"));
+                }
+                catch (Exception e) when (e is UnauthorizedAccessException || e is IOException)
+                {
+                    MessageBox.Show(e.GetBaseException().Message, "ERROR");
+                }
             }
             this.TreeUpdate();
         }
@@ -313,6 +314,7 @@ namespace MCResourcer
                             if (File.Exists(e.Node.Name))
                             {
                                 File.Copy(e.Node.Name, path);
+                                this.TreeUpdate();
                             }
                             else if (Directory.Exists(e.Node.Name))
                             {
@@ -328,7 +330,7 @@ namespace MCResourcer
                                 this.TreeUpdate();
                             }
                         }
-                        catch (UnauthorizedAccessException err)
+                        catch (Exception err) when (err is UnauthorizedAccessException || err is IOException)
                         {
                             MessageBox.Show(err.GetBaseException().Message, "ERROR");
                         }
@@ -384,13 +386,13 @@ namespace MCResourcer
                         else
                         {
                             MessageBox.Show("There is NOT file/dir.", "ERROR");
-                            this.TreeUpdate();
                         }
                     }
-                    catch (UnauthorizedAccessException err)
+                    catch (Exception err) when (err is UnauthorizedAccessException || err is IOException)
                     {
                         MessageBox.Show(err.GetBaseException().Message, "ERROR");
                     }
+                    this.TreeUpdate();
                 }));
                 EventHandler act = (s, ev) =>
                 {
@@ -438,7 +440,7 @@ namespace MCResourcer
                                     this.TreeUpdate();
                                 }
                             }
-                            catch (UnauthorizedAccessException err)
+                            catch (Exception err) when (err is UnauthorizedAccessException || err is IOException)
                             {
                                 MessageBox.Show(err.GetBaseException().Message, "ERROR");
                             }

@@ -57,6 +57,27 @@ namespace MCResourcer.Tests
         }
 
         /// <summary>
+        /// Runs one of the window's event handlers as its control would.
+        /// </summary>
+        public static void Raise(Form form, string handler, object sender, EventArgs e)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { sender, e });
+        }
+
+        /// <summary>
+        /// Right-clicks node through the window's handler and clicks item in the menu that the
+        /// handler builds and shows.
+        /// </summary>
+        public static void Choose(Form form, string handler, TreeNode node, string item)
+        {
+            Raise(form, handler, node.TreeView, new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, 0, 0));
+            var strips = (List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var menu = strips.Select(w => w.Target).OfType<ContextMenuStrip>().Last(m => m.Visible);
+            menu.Items.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
+            menu.Close();
+        }
+
+        /// <summary>
         /// Runs action while a timer answers every modal dialog it opens, after running during
         /// inside it; returns the texts of the message boxes among them.
         /// </summary>
