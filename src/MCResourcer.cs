@@ -43,16 +43,27 @@ namespace MCResourcer
                     {
                         string dir = VERDIR + "\\data\\";
                         Directory.CreateDirectory(dir);
-                        // The archive is expected to be named after the version, e.g.
-                        // "1.20\1.20.jar".
-                        ZipFile.ExtractToDirectory(VERDIR + "\\" + MinecraftVersion.Text + ".jar", dir);
-                        // Only top-level files from the archive are deleted; the subfolders are
-                        // kept.
-                        foreach (var f in Directory.GetFiles(dir))
+                        try
                         {
-                            File.Delete(f);
+                            // The archive is expected to be named after the version, e.g.
+                            // "1.20\1.20.jar".
+                            ZipFile.ExtractToDirectory(VERDIR + "\\" + MinecraftVersion.Text + ".jar", dir);
+                            // Only top-level files from the archive are deleted; the subfolders are
+                            // kept.
+                            foreach (var f in Directory.GetFiles(dir))
+                            {
+                                File.Delete(f);
+                            }
+                            MessageBox.Show("Extracted.", "INFO");
                         }
-                        MessageBox.Show("Extracted.", "INFO");
+                        catch (Exception err) when (err is UnauthorizedAccessException || err is IOException || err is InvalidDataException)
+                        {
+                            // A missing or damaged archive leaves no data folder, so the next use
+                            // asks again.
+                            Directory.Delete(dir, true);
+                            dataReady = false;
+                            MessageBox.Show(err.GetBaseException().Message, "ERROR");
+                        }
                     }
                     else
                     {
@@ -138,8 +149,8 @@ namespace MCResourcer
 
         private void PackFile_DragEnter(object sender, DragEventArgs e)
         {
-            // Copy is shown for every drag, whatever data it carries.
-            e.Effect = DragDropEffects.Copy;
+            // Copy is shown only for a drag that carries files; any other drag is refused.
+            e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
         }
 
         // PathText

@@ -65,9 +65,8 @@ namespace MCResourcer
         {
             if (creater != null) creater.Dispose();
 
-            // Setup only shows a message on a missing folder; the form still closes and the
-            // creator still opens.
-            Setup();
+            // A missing folder keeps the start window open.
+            if (!Setup()) return;
 
             this.Close();
             Creater.Open();
@@ -75,7 +74,7 @@ namespace MCResourcer
 
         private void Open_Click_1(object sender, EventArgs e)
         {
-            Setup();
+            if (!Setup()) return;
             // PACK comes from the text box here, after Setup has stored ROOT and VERSION.
             Program.open = true;
 
@@ -84,22 +83,24 @@ namespace MCResourcer
             this.Close();
         }
 
-        private void Setup()
+        private bool Setup()
         {
-            // ROOT and VERSION are stored before checking, so invalid values are kept too.
+            // ROOT and VERSION are stored before checking, so invalid values are kept too; false
+            // means a folder is missing.
             Program.ROOT = this.MinecraftRootDir.Text;
             Program.VERSION = this.MinecraftVer.Text;
 
             if (!Directory.Exists(Program.ROOT))
             {
                 MessageBox.Show("The minecraft ROOT directory is NOT exists.", "ERROR");
-                return;
+                return false;
             }
             if (!Directory.Exists(Program.ROOT + "\\versions\\" + Program.VERSION))
             {
                 MessageBox.Show("The minecraft version directory is NOT exists.", "ERROR");
-                return;
+                return false;
             }
+            return true;
         }
     }
 }

@@ -87,6 +87,15 @@ namespace MCResourcer.Tests
             CollectionAssert.AreEquivalent(new[] { "assets", "META-INF" }, Directory.GetDirectories(data).Select(Path.GetFileName));
             Assert.IsEmpty(Directory.GetFiles(data));
             Assert.IsTrue(File.Exists(Path.Combine(data, "assets", "minecraft", "sounds.json")));
+
+            // A damaged jar shows its error, leaves no data folder and is offered again.
+            string damaged = Path.Combine(Program.ROOT, "versions", "1.21");
+            Directory.CreateDirectory(damaged);
+            File.WriteAllText(Path.Combine(damaged, "1.21.jar"), "not a zip");
+            Assert.AreEqual(2, Ui.Answer(() => Ui.Get<TextBox>(form, "MinecraftVersion").Text = "1.21", DialogResult.Yes).Count);
+            Assert.IsFalse(Directory.Exists(Path.Combine(damaged, "data")));
+            CollectionAssert.AreEqual(new[] { ".." }, Names(defaults));
+            Assert.AreEqual(2, Ui.Answer(() => Ui.Click(form, "Reload"), DialogResult.Yes).Count);
         }
 
         [Test]
@@ -138,7 +147,12 @@ namespace MCResourcer.Tests
             string from = TestHome.NewFolder();
             string[] dropped = { Path.Combine(from, "a.png"), Path.Combine(from, "b.png") };
             foreach (string f in dropped) File.WriteAllText(f, f);
-            var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, dropped), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+            var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, dropped), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+            var text = new DragEventArgs(new DataObject(DataFormats.Text, "a.png"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+            Ui.Raise(form, "PackFile_DragEnter", packs, text);
+            Assert.AreEqual(DragDropEffects.None, text.Effect);
+            Ui.Raise(form, "PackFile_DragEnter", packs, drop);
+            Assert.AreEqual(DragDropEffects.Copy, drop.Effect);
 
             Ui.Answer(() => Ui.Raise(form, "PackFile_DragDrop", packs, drop));
             Assert.AreEqual(dropped[0], File.ReadAllText(Path.Combine(pack, "a.png")));

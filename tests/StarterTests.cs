@@ -90,6 +90,8 @@ namespace MCResourcer.Tests
             var messages = Ui.Answer(() => Ui.Click(form, "Open"));
 
             CollectionAssert.AreEqual(new[] { "The minecraft ROOT directory is NOT exists." }, messages);
+            Assert.IsFalse(Program.open);
+            Assert.IsTrue(form.Visible);
         }
 
         [Test]
@@ -135,7 +137,13 @@ namespace MCResourcer.Tests
         {
             Install("1.20");
             OpenStarter();
+            var version = Ui.Get<TextBox>(form, "MinecraftVer");
+            version.Text = "9.9";
+            CollectionAssert.AreEqual(new[] { "The minecraft version directory is NOT exists." }, Ui.Answer(() => Ui.Click(form, "Create")));
+            Assert.IsFalse((bool)typeof(Program).GetField("creater", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+            Assert.IsTrue(form.Visible);
 
+            version.Text = "1.20";
             Assert.IsEmpty(Ui.Answer(() => Ui.Click(form, "Create")));
 
             Assert.IsTrue((bool)typeof(Program).GetField("creater", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
