@@ -15,7 +15,7 @@ namespace MCResourcer
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox McMeta;
-        private System.Windows.Forms.Button Sumbit;
+        private System.Windows.Forms.Button Submit;
         private System.Windows.Forms.Label Description;
         private System.Windows.Forms.Label Path;
         private System.Windows.Forms.Button PathCopy;
@@ -51,7 +51,7 @@ namespace MCResourcer
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.McMeta = new System.Windows.Forms.TextBox();
-            this.Sumbit = new System.Windows.Forms.Button();
+            this.Submit = new System.Windows.Forms.Button();
             this.Description = new System.Windows.Forms.Label();
             this.Path = new System.Windows.Forms.Label();
             this.PathCopy = new System.Windows.Forms.Button();
@@ -79,12 +79,12 @@ namespace MCResourcer
             resources.ApplyResources(this.McMeta, "McMeta");
             this.McMeta.Name = "McMeta";
             // 
-            // Sumbit
+            // Submit
             // 
-            resources.ApplyResources(this.Sumbit, "Sumbit");
-            this.Sumbit.Name = "Sumbit";
-            this.Sumbit.UseVisualStyleBackColor = true;
-            this.Sumbit.Click += new System.EventHandler(this.Sumbit_Click);
+            resources.ApplyResources(this.Submit, "Submit");
+            this.Submit.Name = "Submit";
+            this.Submit.UseVisualStyleBackColor = true;
+            this.Submit.Click += new System.EventHandler(this.Submit_Click);
             // 
             // Description
             // 
@@ -119,7 +119,7 @@ namespace MCResourcer
             this.Controls.Add(this.PathCopy);
             this.Controls.Add(this.Path);
             this.Controls.Add(this.Description);
-            this.Controls.Add(this.Sumbit);
+            this.Controls.Add(this.Submit);
             this.Controls.Add(this.McMeta);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.label1);

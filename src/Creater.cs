@@ -7,7 +7,7 @@ namespace MCResourcer
 {
     public partial class Creater
     {
-        private void Sumbit_Click(object sender, EventArgs e)
+        private void Submit_Click(object sender, EventArgs e)
         {
             // A file with the pack name blocks creation as much as a folder does.
             if (Directory.Exists(Program.PACK) || File.Exists(Program.PACK)) {
@@ -45,7 +45,7 @@ namespace MCResourcer
 
         private void OnClose(object sender, CancelEventArgs e)
         {
-            // Closing with the window button goes back to the starter; Sumbit also reaches here
+            // Closing with the window button goes back to the starter; Submit also reaches here
             // after setting open.
             if (this.closing == false)
                 this.Back();

@@ -37,12 +37,12 @@ namespace MCResourcer.Tests
         }
 
         [Test]
-        public void SumbitMakesThePackFolderAndItsMcMeta()
+        public void SubmitMakesThePackFolderAndItsMcMeta()
         {
             string meta = "{\r\n  \"pack\": { \"pack_format\": 15, \"description\": \"Mine\" }\r\n}";
             Ui.Get<TextBox>(form, "McMeta").Text = meta;
 
-            Assert.IsEmpty(Ui.Answer(() => Ui.Click(form, "Sumbit")));
+            Assert.IsEmpty(Ui.Answer(() => Ui.Click(form, "Submit")));
 
             Assert.IsTrue(Directory.Exists(Path.Combine(packs, "My Pack", "assets", "minecraft")));
             Assert.AreEqual(meta, File.ReadAllText(Path.Combine(packs, "My Pack", "pack.mcmeta")));
@@ -51,13 +51,13 @@ namespace MCResourcer.Tests
         }
 
         [Test]
-        public void SumbitOnAnExistingPackShowsTheErrorAndOverwritesNothing()
+        public void SubmitOnAnExistingPackShowsTheErrorAndOverwritesNothing()
         {
             Directory.CreateDirectory(Path.Combine(packs, "My Pack"));
             File.WriteAllText(Path.Combine(packs, "My Pack", "pack.mcmeta"), "old");
             Ui.Get<TextBox>(form, "McMeta").Text = "new";
 
-            var messages = Ui.Answer(() => Ui.Click(form, "Sumbit"));
+            var messages = Ui.Answer(() => Ui.Click(form, "Submit"));
 
             CollectionAssert.AreEqual(new[] { "The resourcepack is ALREADY exists." }, messages);
             Assert.AreEqual("old", File.ReadAllText(Path.Combine(packs, "My Pack", "pack.mcmeta")));
