@@ -127,7 +127,7 @@ namespace MCResourcer
             resources.ApplyResources(this.Open, "Open");
             this.Open.Name = "Open";
             this.Open.UseVisualStyleBackColor = true;
-            this.Open.Click += new System.EventHandler(this.Open_Click_1);
+            this.Open.Click += new System.EventHandler(this.Open_Click);
             // 
             // Starter
             // 

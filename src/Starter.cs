@@ -72,7 +72,7 @@ namespace MCResourcer
             Creater.Open();
         }
 
-        private void Open_Click_1(object sender, EventArgs e)
+        private void Open_Click(object sender, EventArgs e)
         {
             if (!Setup()) return;
             // PACK comes from the text box here, after Setup has stored ROOT and VERSION.
