@@ -12,8 +12,8 @@ namespace MCResourcer
         bool closing = false;
         #region Designed Form
         private System.Windows.Forms.TextBox PackName;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label PackNameLabel;
+        private System.Windows.Forms.Label McMetaLabel;
         private System.Windows.Forms.TextBox McMeta;
         private System.Windows.Forms.Button Submit;
         private System.Windows.Forms.Label Description;
@@ -48,8 +48,8 @@ namespace MCResourcer
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Creater));
             this.PackName = new System.Windows.Forms.TextBox();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
+            this.PackNameLabel = new System.Windows.Forms.Label();
+            this.McMetaLabel = new System.Windows.Forms.Label();
             this.McMeta = new System.Windows.Forms.TextBox();
             this.Submit = new System.Windows.Forms.Button();
             this.Description = new System.Windows.Forms.Label();
@@ -64,15 +64,15 @@ namespace MCResourcer
             this.PackName.Name = "PackName";
             this.PackName.TextChanged += new System.EventHandler(this.PackName_TextChanged);
             // 
-            // label1
+            // PackNameLabel
             // 
-            resources.ApplyResources(this.label1, "label1");
-            this.label1.Name = "label1";
+            resources.ApplyResources(this.PackNameLabel, "PackNameLabel");
+            this.PackNameLabel.Name = "PackNameLabel";
             // 
-            // label2
+            // McMetaLabel
             // 
-            resources.ApplyResources(this.label2, "label2");
-            this.label2.Name = "label2";
+            resources.ApplyResources(this.McMetaLabel, "McMetaLabel");
+            this.McMetaLabel.Name = "McMetaLabel";
             // 
             // McMeta
             // 
@@ -121,8 +121,8 @@ namespace MCResourcer
             this.Controls.Add(this.Description);
             this.Controls.Add(this.Submit);
             this.Controls.Add(this.McMeta);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.McMetaLabel);
+            this.Controls.Add(this.PackNameLabel);
             this.Controls.Add(this.PackName);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnClose);
             this.Name = "Creater";
